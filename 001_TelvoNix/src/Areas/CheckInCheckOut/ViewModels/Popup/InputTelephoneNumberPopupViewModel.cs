@@ -1,0 +1,92 @@
+using System;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Command;
+using TelvoNix.Core;
+using TelvoNix.Core.Errors;
+using TelvoNix.Core.Helpers;
+using TelvoNix.Core.Models;
+using TelvoNix.Core.Models.Database;
+using TelvoNix.Core.Models.DatabaseRepository.Base;
+using TelvoNix.Core.Models.Response;
+using TelvoNix.Core.Services.Interfaces;
+using TelvoNix.Views.Popup;
+using Rg.Plugins.Popup.Services;
+using TelvoNix.ViewModels;
+using Permission = Plugin.Permissions.Abstractions.Permission;
+
+namespace TelvoNix.Areas.CheckInCheckOut.ViewModels.Popup
+{
+    /// <summary>
+    /// Popup that asks for a telephone number and hands it to OkButtonEventHandler on save.
+    /// </summary>
+    public class InputTelephoneNumberPopupViewModel : BasePageViewModel
+    {
+        ///////////////////////
+        /// Bindable Variables
+        ///////////////////////
+
+        private bool _isConfigValidError;
+
+
+        /// <summary>
+        /// Starts empty, so saving without typing shows the error.
+        /// </summary>
+        private string _telephoneNumText = string.Empty;
+
+
+        ///////////////////////
+        /// Bindable Properties
+        ///////////////////////
+
+        public RelayCommand SaveCommand { get; set; }
+        public EventHandler<InputTextEventArgs> OkButtonEventHandler { get; set; }
+
+
+        public string TelephoneNumText { get { return _telephoneNumText; } set { Set(ref _telephoneNumText, value); } }
+        public bool IsConfigValidError { get { return _isConfigValidError; } set { Set(ref _isConfigValidError, value); } }
+
+
+        public InputTelephoneNumberPopupViewModel()
+        {
+            SaveCommand = new RelayCommand(async () =>
+            {
+                await Save();
+            });
+        }
+
+
+
+        #region -- Public helper methods --
+
+        public async Task Save()
+        {
+            if (IsConfigureValid())
+            {
+                ///hide popup
+                await PopupNavigation.Instance.PopAsync(true);
+
+                // This is raised after the popup is popped, so the handler runs with it closed. A
+                // failed check raises nothing.
+                OkButtonEventHandler?.Invoke(this, new InputTextEventArgs { InputText = TelephoneNumText });
+            }
+        }
+
+
+        /// <summary>
+        /// Sets IsConfigValidError for the view and returns whether TelephoneNumText passes
+        /// Misc.VerifyHasValue.
+        /// </summary>
+        public bool IsConfigureValid()
+        {
+            if (!Misc.VerifyHasValue(TelephoneNumText))
+            {
+                IsConfigValidError = true;
+                return false;
+            }
+            IsConfigValidError = false;
+            return true;
+        }
+
+        #endregion
+    }
+}
