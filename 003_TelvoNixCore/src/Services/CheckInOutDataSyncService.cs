@@ -66,8 +66,8 @@ namespace TelvoNix.Core.Services
                             url = domainUrl + Urls.CHECK_IN_OUTPIN;
 
                         var date = DateHelper.UnixTimeToLocalDateTimeFormatString(item.UnixDateTime, "yyyy-MM-dd");
-                        // This format is the 12-hour clock, so 14:30 is sent as 02:30; online
-                        // sends use HH:mm.
+                        // This formats the local time of day, a TimeSpan, whose hh runs from 0
+                        // to 23, so 14:30 is sent as 14:30, as online sends with HH:mm.
                         var time = DateHelper.UnixTimeToLocalTimeFormatString(item.UnixDateTime, @"hh\:mm");
 
                         // The PIN comes from the stored entry and the MCode comes from the current

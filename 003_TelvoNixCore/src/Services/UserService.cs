@@ -1,7 +1,6 @@
 using System;
 using TelvoNix.Core.Helpers;
 using TelvoNix.Core.Interfaces;
-using TelvoNix.Core.Interfaces.Http;
 using TelvoNix.Core.Services.Interfaces;
 using System.Threading.Tasks;
 using TelvoNix.Core.Models.Database;

@@ -1,4 +1,3 @@
-using TelvoNix.Core.Services.Implementations;
 using System.Threading.Tasks;
 
 namespace TelvoNix.Core.Services.Interfaces
@@ -29,7 +28,7 @@ namespace TelvoNix.Core.Services.Interfaces
 
         /// <summary>
         /// Typed as the concrete DatabaseService rather than an interface, so this contract depends
-        /// on the Implementations namespace. The setter lets holders of the service replace it.
+        /// on the Services namespace. The setter lets holders of the service replace it.
         /// </summary>
         DatabaseService AppDatabase { get; set; }
 
