@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using SQLite;
+using TelvoNix.Core.Interfaces;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TelvoNix.Tests
+{
+    /// <summary>
+    /// The check-in server stand-in on a free loopback port, and a fresh app data folder a test.
+    /// </summary>
+    public static class TestEnvironment
+    {
+        static readonly Lazy<CheckInServer.Server> _server = new Lazy<CheckInServer.Server>(() =>
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return CheckInServer.Server.Start(Port);
+        });
+
+        public static int Port { get; private set; }
+
+        public static CheckInServer.Server Server => _server.Value;
+
+        public static string ServerUrl => Server != null ? $"http://127.0.0.1:{Port}" : null;
+
+        public static void NewDataFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "telvonix-tests", Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("APP_DATA_DIRECTORY", folder);
+        }
+    }
+
+    public class FileSqlite : ISqlite
+    {
+        SQLiteAsyncConnection _connection;
+
+        public string GetDatabasePath() => Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "telvonix.db3");
+
+        public SQLiteAsyncConnection GetDatabaseConnection() => _connection = new SQLiteAsyncConnection(GetDatabasePath());
+
+        public bool CloseDatabaseConnection()
+        {
+            _connection?.CloseAsync().Wait();
+            return true;
+        }
+
+        public bool DeleteDatabase()
+        {
+            CloseDatabaseConnection();
+            File.Delete(GetDatabasePath());
+            return true;
+        }
+    }
+}
