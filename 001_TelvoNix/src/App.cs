@@ -2,9 +2,7 @@ using GalaSoft.MvvmLight.Ioc;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter;
-using Plugin.Multilingual;
 using System;
-using Plugin.Multilingual.Abstractions;
 using TelvoNix.Core.Helpers.Enums;
 using TelvoNix.Services.Interfaces;
 using Xamarin.Forms;
@@ -77,7 +75,7 @@ namespace TelvoNix
 
         protected override void OnStart()
         {
-            State = AppState.Started;
+            State = AppState.Foreground;
             InitAppCenter();
         }
 
@@ -119,12 +117,12 @@ namespace TelvoNix
 
         protected override void OnSleep()
         {
-            State = AppState.Sleeping;
+            State = AppState.Background;
         }
 
         protected override void OnResume()
         {
-            State = AppState.Started;
+            State = AppState.Foreground;
         }
     }
 }

@@ -253,7 +253,7 @@ namespace TelvoNix.ViewModels
                     ThreadingHelpers.InvokeOnMainThread(async () =>
                     {
                         var result = await TryWithErrorAsync(_checkInCheckOutService.CheckInUser(Id, IsBarCodeUsed, IsTelePhoneNumUsed));
-                        if (result != null && result.ResultType == ResultType.SUCCESS)
+                        if (result != null && result.ResultType == ResultType.Ok)
                         {
                             // Only a reply of "1000" shows the success alert; any other successful
                             // reply and any failed result end with no message here.
@@ -287,7 +287,7 @@ namespace TelvoNix.ViewModels
                     ThreadingHelpers.InvokeOnMainThread(async () =>
                     {
                         var result = await TryWithErrorAsync(_checkInCheckOutService.CheckOutUser(Id, IsBarCodeUsed, IsTelePhoneNumUsed));
-                        if (result != null && result.ResultType == ResultType.SUCCESS)
+                        if (result != null && result.ResultType == ResultType.Ok)
                         {
                             if (result.Data.Equals("1000", StringComparison.InvariantCultureIgnoreCase) == true)
                             {

@@ -1,4 +1,5 @@
 using System;
+using TelvoNix.Areas.CheckInCheckOut.ViewModels;
 using TelvoNix.Infrastructure;
 using TelvoNix.Core.Interfaces;
 using ZXing;
@@ -16,6 +17,7 @@ namespace TelvoNix.Areas.CheckInCheckOut.Views
         public BarCodeScanningPage()
         {
             InitializeComponent();
+            BindingContext = new BarCodeScanningPageViewModel();
 
             // Without a resolved ITorchAvailable the torch button keeps its XAML visibility.
             var hw = App.Container.GetInstance<ITorchAvailable>();

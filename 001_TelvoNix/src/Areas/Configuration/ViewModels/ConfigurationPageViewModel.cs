@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Command;
 using System.Threading.Tasks;
 using TelvoNix.Core.Services.Interfaces;
 using TelvoNix.ViewModels;
-using TelvoNix.Core.Enumerations;
 using TelvoNix.Core.Helpers;
 using TelvoNix.Resources;
 

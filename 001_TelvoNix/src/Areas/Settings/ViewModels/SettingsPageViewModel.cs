@@ -6,7 +6,6 @@ using TelvoNix.Core.Helpers;
 using TelvoNix.Core.Services.Interfaces;
 using TelvoNix.Resources;
 using TelvoNix.ViewModels;
-using TelvoNix.ViewModels.Popup;
 using XF.Material.Forms.UI.Dialogs;
 using Xamarin.Essentials;
 

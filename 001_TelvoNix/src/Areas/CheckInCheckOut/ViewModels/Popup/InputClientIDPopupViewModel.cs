@@ -2,17 +2,13 @@ using System;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 using TelvoNix.Core;
-using TelvoNix.Core.Errors;
 using TelvoNix.Core.Helpers;
 using TelvoNix.Core.Models;
 using TelvoNix.Core.Models.Database;
 using TelvoNix.Core.Models.DatabaseRepository.Base;
-using TelvoNix.Core.Models.Response;
 using TelvoNix.Core.Services.Interfaces;
-using TelvoNix.Views.Popup;
 using Rg.Plugins.Popup.Services;
 using TelvoNix.ViewModels;
-using Permission = Plugin.Permissions.Abstractions.Permission;
 
 namespace TelvoNix.Areas.CheckInCheckOut.ViewModels.Popup
 {

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace TelvoNix.Infrastructure
+{
+    /// <summary>
+    /// Base of the app's pages.
+    /// </summary>
+    public class BaseContentPage : ContentPage
+    {
+    }
+}
