@@ -22,7 +22,7 @@ namespace TelvoNix.Tests
         public CoreServicesTests()
         {
             TestEnvironment.NewDataFolder();
-            _userService = new UserService(new FileSqlite());
+            _userService = new UserService(new Host.HostSqlite());
             _userService.SaveUserConfiguration("1234", "123", TestEnvironment.ServerUrl);
         }
 

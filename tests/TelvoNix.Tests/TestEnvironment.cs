@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using SQLite;
-using TelvoNix.Core.Interfaces;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,28 +32,6 @@ namespace TelvoNix.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "telvonix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("APP_DATA_DIRECTORY", folder);
-        }
-    }
-
-    public class FileSqlite : ISqlite
-    {
-        SQLiteAsyncConnection _connection;
-
-        public string GetDatabasePath() => Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "telvonix.db3");
-
-        public SQLiteAsyncConnection GetDatabaseConnection() => _connection = new SQLiteAsyncConnection(GetDatabasePath());
-
-        public bool CloseDatabaseConnection()
-        {
-            _connection?.CloseAsync().Wait();
-            return true;
-        }
-
-        public bool DeleteDatabase()
-        {
-            CloseDatabaseConnection();
-            File.Delete(GetDatabasePath());
-            return true;
         }
     }
 }
