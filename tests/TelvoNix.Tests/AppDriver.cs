@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Host;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
+using TelvoNix.Core.Helpers;
+using TelvoNix.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -16,6 +18,26 @@ namespace TelvoNix.Tests
     /// </summary>
     public static class AppDriver
     {
+        /// <summary>
+        /// Starts the app with the staff PIN, MCode and server URL saved, and this scan mode.
+        /// </summary>
+        public static void StartConfigured(string scanMode = "1")
+        {
+            SettingsExtension.StaffPinConfig = "1234";
+            SettingsExtension.MCODEConfig = "123";
+            SettingsExtension.DomainUrlConfig = TestEnvironment.ServerUrl;
+            SettingsExtension.DefaultScanMode = scanMode;
+            AppHost.Start();
+        }
+
+        public static MainPageViewModel Main => App.Locator.MainPage;
+
+        public static ImageButton CheckInButton => Find<ImageButton>(CurrentPage, b => b.Command == Main.CheckInCommand);
+
+        public static ImageButton CheckOutButton => Find<ImageButton>(CurrentPage, b => b.Command == Main.CheckOutCommand);
+
+        public static Button UnsentButton => Find<Button>(CurrentPage, b => b.Command == Main.UnsentCommand);
+
         public static Page CurrentPage => ((NavigationPage)Application.Current.MainPage).CurrentPage;
 
         public static PopupPage TopPopup => PopupNavigation.Instance.PopupStack.LastOrDefault();
@@ -39,24 +61,34 @@ namespace TelvoNix.Tests
 
         public static void Tap(string text, Element root = null)
         {
-            ((IButtonController)Find<Button>(root ?? (Element)TopPopup ?? CurrentPage, b => b.Text == text)).SendClicked();
+            Tap(Find<Button>(root ?? (Element)TopPopup ?? CurrentPage, b => b.Text == text));
         }
 
-        public static void Tap(IButtonController button) => button.SendClicked();
-
         /// <summary>
-        /// Taps the view through its own tap gesture, or the nearest parent's.
+        /// Clicks a button; taps any other view through its own tap gesture, or the nearest
+        /// parent's.
         /// </summary>
         public static void Tap(View view)
         {
+            if (view is IButtonController button)
+            {
+                button.SendClicked();
+                return;
+            }
             while (!view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
                 view = (View)view.Parent;
             view.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(view);
         }
 
+        /// <summary>
+        /// Clears the entry, then types the text a key at a time.
+        /// </summary>
         public static void Type(string text, string placeholder, Element root = null)
         {
-            Find<Entry>(root ?? (Element)TopPopup ?? CurrentPage, e => e.Placeholder == placeholder).Text = text;
+            var entry = Find<Entry>(root ?? (Element)TopPopup ?? CurrentPage, e => e.Placeholder == placeholder);
+            entry.Text = string.Empty;
+            foreach (var key in text)
+                entry.Text += key;
         }
 
         public static async Task Until(Func<bool> condition, string what)
