@@ -44,7 +44,7 @@ namespace TelvoNix.Services
             var page = CreatePage(typeof(TViewModel));
             page.BindingContext = viewModel;
 
-            if (page is IRootView || RootNavigation == null)
+            if (page is IRootView)
                 Application.Current.MainPage = new NavigationPage(page);
             else
                 await RootNavigation.PushAsync(page);

@@ -24,10 +24,8 @@ namespace TelvoNix.Core.Services
             {
                 using (var response = await _httpClient.GetAsync(url))
                 {
-                    var content = await response.Content.ReadAsStringAsync();
-
                     if (response.IsSuccessStatusCode)
-                        return new SuccessResult<T>(JsonConvert.DeserializeObject<T>(content));
+                        return new SuccessResult<T>(JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync()));
 
                     switch (response.StatusCode)
                     {
