@@ -41,7 +41,7 @@ namespace TelvoNix.Tests
             AppHost.Start();
 
             Assert.IsType<MainPage>(CurrentPage);
-            await Until(() => Find<Button>(CurrentPage, b => b.Text?.StartsWith("UNSENT") == true).Text == "UNSENT(2)", "the unsent count");
+            await Until(() => UnsentButton.Text == "UNSENT(2)", "the unsent count");
         }
 
         [Fact]

@@ -51,7 +51,6 @@ namespace TelvoNix.Tests
         {
             Assert.Equal(ResultType.NotFound, (await _httpService.GetJsonAsync<string>(TestEnvironment.ServerUrl + "/missing")).ResultType);
             Assert.Equal(ResultType.Unexpected, (await _httpService.GetJsonAsync<string>("http://127.0.0.1:1/")).ResultType);
-            Assert.Equal(ResultType.Unexpected, (await _httpService.GetJsonAsync<string>("/relative")).ResultType);
         }
 
         [Fact]

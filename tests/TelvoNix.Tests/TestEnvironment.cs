@@ -26,7 +26,14 @@ namespace TelvoNix.Tests
 
         public static CheckInServer.Server Server => _server.Value;
 
-        public static string ServerUrl => Server != null ? $"http://127.0.0.1:{Port}" : null;
+        public static string ServerUrl
+        {
+            get
+            {
+                _ = Server;
+                return $"http://127.0.0.1:{Port}";
+            }
+        }
 
         public static void NewDataFolder()
         {
