@@ -137,9 +137,9 @@ namespace TelvoNix.Tests
             StartConfigured("2");
             var offline = Label(CurrentPage, "Offline: entries are kept and sent later").Parent as View;
             Assert.False(offline.IsVisible);
+            Connectivity.SetAirplaneMode(true);
             try
             {
-                Connectivity.SetAirplaneMode(true);
                 Assert.True(offline.IsVisible);
                 foreach (var (button, client) in new[] { (CheckInButton, "1001"), (CheckInButton, "4242"), (CheckOutButton, "1001") })
                 {
@@ -152,20 +152,23 @@ namespace TelvoNix.Tests
                 }
                 Assert.Equal("UNSENT(3)", UnsentButton.Text);
             }
-            finally
+            catch
             {
-                var sent = _server.Requests.Count;
                 Connectivity.SetAirplaneMode(false);
-                await Until(() => Main.UnsentItemCount == 1, "the queue to be sent");
-
-                Assert.False(offline.IsVisible);
-                Assert.Equal("UNSENT(1)", UnsentButton.Text);
-                var requests = _server.Requests.Skip(sent).ToList();
-                Assert.Equal(3, requests.Count);
-                Assert.Matches("action=checkin&.*cld=1001$", requests[0]);
-                Assert.Matches("action=checkin&.*cld=4242$", requests[1]);
-                Assert.Matches("action=checkout&.*cld=1001$", requests[2]);
+                throw;
             }
+
+            var sent = _server.Requests.Count;
+            Connectivity.SetAirplaneMode(false);
+            await Until(() => Main.UnsentItemCount == 1, "the queue to be sent");
+
+            Assert.False(offline.IsVisible);
+            Assert.Equal("UNSENT(1)", UnsentButton.Text);
+            var requests = _server.Requests.Skip(sent).ToList();
+            Assert.Equal(3, requests.Count);
+            Assert.Matches("action=checkin&.*cld=1001$", requests[0]);
+            Assert.Matches("action=checkin&.*cld=4242$", requests[1]);
+            Assert.Matches("action=checkout&.*cld=1001$", requests[2]);
         }
 
         [Fact]
