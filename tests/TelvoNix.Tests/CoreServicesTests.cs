@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using TelvoNix.Core.Helpers;
 using TelvoNix.Core.Models.Database;
@@ -47,9 +48,21 @@ namespace TelvoNix.Tests
         }
 
         [Fact]
-        public async Task HttpServiceMapsAMissingPageAndAFailedRequest()
+        public async Task HttpServiceMapsAMissingPageAnUnauthorizedReplyAndAFailedRequest()
         {
             Assert.Equal(ResultType.NotFound, (await _httpService.GetJsonAsync<string>(TestEnvironment.ServerUrl + "/missing")).ResultType);
+            using (var listener = new HttpListener())
+            {
+                var url = $"http://127.0.0.1:{TestEnvironment.FreePort()}/";
+                listener.Prefixes.Add(url);
+                listener.Start();
+                _ = listener.GetContextAsync().ContinueWith(context =>
+                {
+                    context.Result.Response.StatusCode = (int)HttpStatusCode.Unauthorized;
+                    context.Result.Response.Close();
+                });
+                Assert.Equal(ResultType.Unauthorized, (await _httpService.GetJsonAsync<string>(url)).ResultType);
+            }
             Assert.Equal(ResultType.Unexpected, (await _httpService.GetJsonAsync<string>("http://127.0.0.1:1/")).ResultType);
         }
 

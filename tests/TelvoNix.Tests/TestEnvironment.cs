@@ -13,14 +13,16 @@ namespace TelvoNix.Tests
     /// </summary>
     public static class TestEnvironment
     {
-        static readonly Lazy<CheckInServer.Server> _server = new Lazy<CheckInServer.Server>(() =>
+        static readonly Lazy<CheckInServer.Server> _server = new Lazy<CheckInServer.Server>(() => CheckInServer.Server.Start(Port = FreePort()));
+
+        public static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            return CheckInServer.Server.Start(Port);
-        });
+            return port;
+        }
 
         public static int Port { get; private set; }
 
