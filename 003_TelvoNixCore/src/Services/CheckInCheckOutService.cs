@@ -62,8 +62,8 @@ namespace TelvoNix.Core.Services
             var time = DateHelper.CurrentTimeToString("HH:mm");
 
             // Argument order must match the template placeholders: action, mcode, pin, date, time,
-            // method, then the client value in slot 6.
-            var query = string.Format(url, "checkin", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, clientId);
+            // method, then the client value, escaped for the query, in slot 6.
+            var query = string.Format(url, "checkin", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, Uri.EscapeDataString(clientId));
 
             result = await _httpService.GetJsonAsync<string>(query);
 
@@ -89,7 +89,7 @@ namespace TelvoNix.Core.Services
             var date = DateHelper.CurrentDateToString("yyyy-MM-dd");
             var time = DateHelper.CurrentTimeToString("HH:mm");
 
-            var query = string.Format(url, "checkout", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, clientId);
+            var query = string.Format(url, "checkout", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, Uri.EscapeDataString(clientId));
 
             result = await _httpService.GetJsonAsync<string>(query);
 

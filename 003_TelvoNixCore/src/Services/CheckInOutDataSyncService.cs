@@ -72,7 +72,7 @@ namespace TelvoNix.Core.Services
 
                         // The PIN comes from the stored entry and the MCode comes from the current
                         // settings.
-                        var query = string.Format(url, type, SettingsExtension.MCODEConfig, item.StaffPin, date, time, mode, item.ClientId);
+                        var query = string.Format(url, type, SettingsExtension.MCODEConfig, item.StaffPin, date, time, mode, Uri.EscapeDataString(item.ClientId));
 
                         var response = await _httpService.GetJsonAsync<string>(query);
 
