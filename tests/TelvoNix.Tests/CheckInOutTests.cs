@@ -141,6 +141,18 @@ namespace TelvoNix.Tests
             try
             {
                 Assert.True(offline.IsVisible);
+                using (var other = new SQLite.SQLiteConnection(new Host.HostSqlite().GetDatabasePath()))
+                {
+                    other.Execute("BEGIN EXCLUSIVE");
+                    foreach (var button in new[] { CheckInButton, CheckOutButton })
+                    {
+                        Tap(button);
+                        Type("1001", "Client ID");
+                        Tap("OK");
+                        await Answer("The entry could not be kept to send later");
+                    }
+                    other.Execute("ROLLBACK");
+                }
                 foreach (var (button, client) in new[] { (CheckInButton, "1001"), (CheckInButton, "4242"), (CheckOutButton, "1001") })
                 {
                     var queued = Main.UnsentItemCount;

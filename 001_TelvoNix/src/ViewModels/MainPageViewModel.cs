@@ -267,14 +267,17 @@ namespace TelvoNix.ViewModels
                 else
                 {
                     // With no connection the check-in is queued locally, and the unsent count is
-                    // refreshed right after so the button title matches the queue.
-                    await _checkInCheckOutService.CheckInUserOffline(Id, IsBarCodeUsed, IsTelePhoneNumUsed);
-                    await UpdateUnsentItems();
+                    // refreshed right after so the button title matches the queue; an entry that
+                    // could not be queued is reported instead.
+                    if (await _checkInCheckOutService.CheckInUserOffline(Id, IsBarCodeUsed, IsTelePhoneNumUsed))
+                        await UpdateUnsentItems();
+                    else
+                        ShowAlert(AppResources.OfflineSaveErrorText);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ShowAlert(ex.Message);
             }
         }
 
@@ -299,14 +302,16 @@ namespace TelvoNix.ViewModels
                 else
                 {
                     // Offline check-outs go to the same local queue path as check-ins, followed by
-                    // the same unsent count refresh.
-                    await _checkInCheckOutService.CheckOutUserOffline(Id, IsBarCodeUsed, IsTelePhoneNumUsed);
-                    await UpdateUnsentItems();
+                    // the same unsent count refresh or report.
+                    if (await _checkInCheckOutService.CheckOutUserOffline(Id, IsBarCodeUsed, IsTelePhoneNumUsed))
+                        await UpdateUnsentItems();
+                    else
+                        ShowAlert(AppResources.OfflineSaveErrorText);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ShowAlert(ex.Message);
             }
         }
 
