@@ -203,6 +203,7 @@ namespace TelvoNix.Tests
         public async Task UnsentListShowsTheQueueAndDeletesARejectedEntryOnYes()
         {
             StartConfigured();
+            await Until(() => UnsentButton.Text == "UNSENT(0)", "the main page's first count");
             Connectivity.SetAirplaneMode(true);
             var queue = App.Container.GetInstance<Core.Services.Interfaces.ICheckInCheckOutService>();
             await queue.CheckInUserOffline("1001");
