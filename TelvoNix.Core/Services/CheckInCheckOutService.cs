@@ -36,7 +36,7 @@ namespace TelvoNix.Core.Services
 
         #endregion
 
-        #region MyRegion
+        #region Methods
 
         public async Task<Result<string>> CheckInUser(string clientId, bool IsBarCode = false, bool IsTelNumUsed = false)
         {
