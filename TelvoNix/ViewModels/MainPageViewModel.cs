@@ -75,35 +75,35 @@ namespace TelvoNix.ViewModels
             _userService = userService;
 
             /*Events*/
-            SettingsCommand = new RelayCommand(new Action(async () =>
+            SettingsCommand = new RelayCommand(async () =>
             {
                 await Settings();
-            }));
+            });
 
-            CheckInCommand = new RelayCommand(new Action(async () =>
+            CheckInCommand = new RelayCommand(async () =>
             {
                 await CheckIn();
-            }));
+            });
 
-            LongCheckInCommand = new RelayCommand(new Action(async () =>
+            LongCheckInCommand = new RelayCommand(async () =>
             {
                 await LongPressCheckIn();
-            }));
+            });
 
-            LongCheckOutCommand = new RelayCommand(new Action(async () =>
+            LongCheckOutCommand = new RelayCommand(async () =>
             {
                 await LongPressCheckOut();
-            }));
+            });
 
-            CheckOutCommand = new RelayCommand(new Action(async () =>
+            CheckOutCommand = new RelayCommand(async () =>
             {
                 await CheckOut();
-            }));
+            });
 
-            UnsentCommand = new RelayCommand(new Action(async () =>
+            UnsentCommand = new RelayCommand(async () =>
             {
                 await NavigationService.NavigateToAsync<UnsentChecksPageViewModel>();
-            }));
+            });
 
             /*init popup */
             _inputClientIDPopupViewModel = new InputClientIDPopupViewModel();
