@@ -38,9 +38,9 @@ namespace TelvoNix.Areas.CheckInCheckOut.ViewModels
             UnsentItems = new RangeEnabledObservableCollection<DbUnsentCheckInOut>();
 
             ///initialise commands
-            DeleteCheckItemCommand = new RelayCommand<DbUnsentCheckInOut>(async obj =>
+            DeleteCheckItemCommand = new RelayCommand<DbUnsentCheckInOut>(async item =>
             {
-                await TryDeleteCheckItem(obj);
+                await TryDeleteCheckItem(item);
             });
         }
 

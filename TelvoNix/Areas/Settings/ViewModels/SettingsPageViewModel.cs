@@ -80,7 +80,7 @@ namespace TelvoNix.Areas.Settings.ViewModels
 
             // The async lambda makes this async void, so an exception thrown from EditSettings is
             // not observed by the command.
-            EditSettingsCommand = new RelayCommand<string>(async (string obj) => { await EditSettings(obj); });
+            EditSettingsCommand = new RelayCommand<string>(async (string settingType) => { await EditSettings(settingType); });
         }
 
         /// <summary>
@@ -96,26 +96,22 @@ namespace TelvoNix.Areas.Settings.ViewModels
                     // A new popup view model is built for each open, so it reads the current
                     // stored value instead of keeping edits from a popup that was closed without
                     // saving.
-                    EditStaffPinPopupViewModel popupContext = new EditStaffPinPopupViewModel();
-                    await NavigationService.NavigateToPopupAsync<EditStaffPinPopupViewModel>(null, true, popupContext);
+                    await NavigationService.NavigateToPopupAsync<EditStaffPinPopupViewModel>(null, true, new EditStaffPinPopupViewModel());
                     break;
 
                 //M Code
                 case "2":
-                    EditMCodePopupViewModel popupContext1 = new EditMCodePopupViewModel();
-                    await NavigationService.NavigateToPopupAsync<EditMCodePopupViewModel>(null, true, popupContext1);
+                    await NavigationService.NavigateToPopupAsync<EditMCodePopupViewModel>(null, true, new EditMCodePopupViewModel());
                     break;
 
                 //Domain URL
                 case "3":
-                    EditDomainUrlPopupViewModel popupContext2 = new EditDomainUrlPopupViewModel();
-                    await NavigationService.NavigateToPopupAsync<EditDomainUrlPopupViewModel>(null, true, popupContext2);
+                    await NavigationService.NavigateToPopupAsync<EditDomainUrlPopupViewModel>(null, true, new EditDomainUrlPopupViewModel());
                     break;
 
                 //Default Barcode Mode
                 case "4":
-                    EditDefaultCheckInOutModePopupViewModel popupContext3 = new EditDefaultCheckInOutModePopupViewModel();
-                    await NavigationService.NavigateToPopupAsync<EditDefaultCheckInOutModePopupViewModel>(null, true, popupContext3);
+                    await NavigationService.NavigateToPopupAsync<EditDefaultCheckInOutModePopupViewModel>(null, true, new EditDefaultCheckInOutModePopupViewModel());
                     break;
 
                 //Logout
