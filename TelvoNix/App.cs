@@ -68,9 +68,6 @@ namespace TelvoNix
             {
                 App.Locator.MainPage.IsOnline = false;
             }
-
-            var profiles = e.ConnectionProfiles;
-
         }
 
         protected override void OnStart()

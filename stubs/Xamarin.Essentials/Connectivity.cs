@@ -16,26 +16,14 @@ namespace Xamarin.Essentials
         Internet
     }
 
-    public enum ConnectionProfile
-    {
-        Unknown,
-        Bluetooth,
-        Cellular,
-        Ethernet,
-        WiFi
-    }
-
     public class ConnectivityChangedEventArgs : EventArgs
     {
-        public ConnectivityChangedEventArgs(NetworkAccess access, IEnumerable<ConnectionProfile> connectionProfiles)
+        public ConnectivityChangedEventArgs(NetworkAccess access)
         {
             NetworkAccess = access;
-            ConnectionProfiles = connectionProfiles;
         }
 
         public NetworkAccess NetworkAccess { get; }
-
-        public IEnumerable<ConnectionProfile> ConnectionProfiles { get; }
     }
 
     public static class Connectivity
@@ -73,11 +61,7 @@ namespace Xamarin.Essentials
 
         static void OnChanged()
         {
-            var access = NetworkAccess;
-            var profiles = access == NetworkAccess.Internet
-                ? UpInterfaces().Select(i => i.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 ? ConnectionProfile.WiFi : ConnectionProfile.Ethernet).Distinct().ToList()
-                : new List<ConnectionProfile>();
-            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(access, profiles));
+            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess));
         }
     }
 }
