@@ -42,8 +42,6 @@ namespace TelvoNix.Core.Services
         {
             string url = string.Empty;
 
-            Result<string> result = null;
-
             // Method "M" is sent for a manual client ID or telephone entry and "A" for a scanned
             // barcode; the sync service uses the same mapping.
             string mode = "M";
@@ -65,16 +63,12 @@ namespace TelvoNix.Core.Services
             // method, then the client value, escaped for the query, in slot 6.
             var query = string.Format(url, "checkin", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, Uri.EscapeDataString(clientId));
 
-            result = await _httpService.GetJsonAsync<string>(query);
-
-            return result;
+            return await _httpService.GetJsonAsync<string>(query);
         }
 
         public async Task<Result<string>> CheckOutUser(string clientId, bool IsBarCode = false, bool IsTelNumUsed = false)
         {
             string url = string.Empty;
-
-            Result<string> result = null;
 
             string mode = "M";
 
@@ -91,9 +85,7 @@ namespace TelvoNix.Core.Services
 
             var query = string.Format(url, "checkout", SettingsExtension.MCODEConfig, SettingsExtension.StaffPinConfig, date, time, mode, Uri.EscapeDataString(clientId));
 
-            result = await _httpService.GetJsonAsync<string>(query);
-
-            return result;
+            return await _httpService.GetJsonAsync<string>(query);
         }
 
         public async Task<bool> CheckInUserOffline(string clientId, bool IsBarCode = false, bool IsTelNumUsed = false)

@@ -12,9 +12,7 @@ namespace TelvoNix.Core.Services
 		{
 			var isAvailable = false;
 
-			var current = Connectivity.NetworkAccess;
-
-			if (current == NetworkAccess.Internet)
+			if (Connectivity.NetworkAccess == NetworkAccess.Internet)
 			{
 				isAvailable = true;
 			}

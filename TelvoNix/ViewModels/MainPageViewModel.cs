@@ -343,8 +343,7 @@ namespace TelvoNix.ViewModels
         public async Task UpdateUnsentItems()
         {
             // The count comes from the local database table of queued check-ins and check-outs.
-            int unsentCount = await _userService.AppDatabase.UnsentCheckInOut.GetDataCount();
-            UnsentItemCount = unsentCount;
+            UnsentItemCount = await _userService.AppDatabase.UnsentCheckInOut.GetDataCount();
             // With 3 queued items the title is the localized unsent text followed by "(3)".
             UnsentBtnTitle = string.Format("{0}({1})", AppResources.UnsentText, UnsentItemCount.ToString());
         }
